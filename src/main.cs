@@ -2,6 +2,8 @@ using MelonLoader;
 using RumbleModdingAPI;
 using UnityEngine;
 
+[assembly: MelonInfo(typeof(CharredPark.main), nameof(CharredPark), "1.0.0", "")]
+
 namespace CharredPark
 {
     public class main : MelonMod

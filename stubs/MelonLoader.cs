@@ -5,6 +5,17 @@ using System.Collections.Generic;
 
 namespace MelonLoader
 {
+    [AttributeUsage(AttributeTargets.Assembly)]
+    public class MelonInfoAttribute : Attribute
+    {
+        public Type SystemType { get; }
+
+        public MelonInfoAttribute(Type type, string name, string version, string author)
+        {
+            SystemType = type;
+        }
+    }
+
     public abstract class MelonMod
     {
         public virtual void OnLateInitializeMelon()

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using CharredPark;
 using Game;
@@ -24,7 +25,7 @@ namespace CharredPark.Tests
 
         private static void StartMod(string sceneName)
         {
-            main mod = new main();
+            MelonMod mod = (MelonMod)Activator.CreateInstance(typeof(main).Assembly.GetCustomAttribute<MelonInfoAttribute>().SystemType);
             mod.OnLateInitializeMelon();
             mod.OnSceneWasLoaded(1, sceneName);
             Assert.True(Task.Run(Calls.onMapInitialized).Wait(TimeSpan.FromSeconds(10)), "map ready did not return");
