@@ -109,11 +109,7 @@ namespace CharredPark.Tests
             StartMod("Gym");
             MelonCoroutines.FixedUpdate();
 
-            List<Material[]> after = AllRenderers(roots).Select(renderer => renderer.materials).ToList();
-            Assert.Equal(before.Count, after.Count);
-            for (int i = 0; i < before.Count; i++) {
-                Assert.Equal(before[i], after[i]);
-            }
+            Assert.Equal(before, AllRenderers(roots).Select(renderer => renderer.materials).ToList());
         }
     }
 }
