@@ -70,9 +70,9 @@ namespace CharredPark
             // Every arena's first child gets metal on slots 1 and 2. The fixed child indices below
             // assume at least six arenas, and a particular child layout in each one.
             for (int i = 0; i < arenas.transform.GetChildCount(); i++) {
-                var areana = arenas.transform.GetChild(i).GetChild(0).GetComponent<MeshRenderer>();
+                var arena = arenas.transform.GetChild(i).GetChild(0).GetComponent<MeshRenderer>();
 
-                ReskinMeshRendererMaterials1and2(areana, metalMaterial);
+                ReskinMeshRendererMaterials1and2(arena, metalMaterial);
             }
             ReskinMeshRenderer(arenas.transform.GetChild(0).GetChild(1).GetComponent<MeshRenderer>(), metalMaterial);
             ReskinMeshRenderer(arenas.transform.GetChild(5).GetChild(1).GetComponent<MeshRenderer>(), metalMaterial);
